@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.IO;
-using JewishHolidays.Core;
 
 namespace JewishHolidays.Desktop;
 
@@ -14,7 +13,7 @@ internal sealed class AppSettings
 
     public bool Israel { get; set; }
     public HolidayCategory Categories { get; set; } =
-        HolidayCategory.RoshChodesh | HolidayCategory.Torah | HolidayCategory.Mishnaic | HolidayCategory.Rabbinic;
+        HolidayCategory.RoshChodesh | HolidayCategory.Major | HolidayCategory.Minor | HolidayCategory.Fast;
 
     public HolidayOptions ToOptions() => new()
     {
@@ -60,8 +59,8 @@ internal sealed class AppSettings
                             // five categories, so an edited or corrupted file can't enable values
                             // the enum doesn't define.
                             settings.Categories = (HolidayCategory)(bits & ((int)(
-                                HolidayCategory.RoshChodesh | HolidayCategory.Torah
-                                | HolidayCategory.Mishnaic | HolidayCategory.Rabbinic
+                                HolidayCategory.RoshChodesh | HolidayCategory.Major
+                                | HolidayCategory.Minor | HolidayCategory.Fast
                                 | HolidayCategory.Modern)));
                         }
 

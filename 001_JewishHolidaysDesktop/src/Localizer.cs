@@ -12,11 +12,6 @@ namespace JewishHolidays.Desktop;
 static class Localizer
 {
     /// <summary>
-    /// Current starts as whatever Detect returns and afterwards changes only through Save, which
-    /// accepts listed codes only.
-    /// </summary>
-    public static string Current { get; private set; } = Detect();
-    /// <summary>
     /// Each entry pairs a code with the language's name written in that language, so every user can
     /// recognise their own language whatever the current choice is. Only codes listed here are
     /// accepted by Detect and Save.
@@ -33,6 +28,13 @@ static class Localizer
     static readonly string SettingsFile = ResolveSettingsFile();
 
     /// <summary>
+    /// Current starts as whatever Detect returns and afterwards changes only through Save, which
+    /// accepts listed codes only. It is declared after Languages and SettingsFile, which Detect
+    /// reads: static fields are initialized in the order they are written.
+    /// </summary>
+    public static string Current { get; private set; } = Detect();
+
+    /// <summary>
     /// This is called once, from a static field initializer. The chosen path is then fixed for the
     /// whole run, even if the folder's permissions change later.
     /// </summary>
@@ -42,7 +44,7 @@ static class Localizer
         // resolving the settings path never throws.
         try
         {
-            string? exeDir = Path.GetDirectoryName(Environment.ProcessPath);
+            string? exeDir = Path.GetDirectoryName(Application.ExecutablePath);
             // An empty or null directory can occur when the process path is unavailable. In that
             // case the fallback folder is used instead of combining a path with nothing.
             if (!string.IsNullOrEmpty(exeDir) && IsWritable(exeDir))
