@@ -88,8 +88,8 @@ internal sealed class MainForm : Form
         todayButton.Click += (_, _) => ShowInConverter(DateTime.Today);
         afterSunset.Text = Localizer.Translate("AfterSunset");
         tips.SetToolTip(afterSunset, Localizer.Translate("AfterSunsetTip"));
-        gregorianPicker.ValueChanged += (_, _) => ConvertFromGregorian();
-        afterSunset.CheckedChanged += (_, _) => ConvertFromGregorian();
+        gregorianPicker.ValueChanged += (_, _) => ConvertFromGregorian(gregorianPicker.Value.Date);
+        afterSunset.CheckedChanged += (_, _) => ConvertFromGregorian(gregorianPicker.Value.Date);
         hebrewDay.SelectedIndexChanged += (_, _) => ConvertFromHebrew();
         hebrewMonth.SelectedIndexChanged += (_, _) => ConvertFromHebrew();
         hebrewYear.TextChanged += (_, _) => ConvertFromHebrew();
@@ -205,7 +205,7 @@ internal sealed class MainForm : Form
         ShowYear(year);
         ShowComingUp();
         ShowToday();
-        ConvertFromGregorian();
+        ConvertFromGregorian(gregorianPicker.Value.Date);
         statusLabel.Text = StatusText();
     }
 
@@ -256,12 +256,24 @@ internal sealed class MainForm : Form
     private void ShowInConverter(DateTime day)
     {
         converting = true;
-        gregorianPicker.Value = day;
+        ShowInPicker(day);
         converting = false;
-        ConvertFromGregorian();
+        ConvertFromGregorian(day);
     }
 
-    private void ConvertFromGregorian()
+    /// <summary>
+    /// The picker holds the years 1753 to 9998 only; a date outside them is still converted, and
+    /// the picker keeps its last date.
+    /// </summary>
+    private void ShowInPicker(DateTime day)
+    {
+        if (day >= gregorianPicker.MinDate && day <= gregorianPicker.MaxDate)
+        {
+            gregorianPicker.Value = day;
+        }
+    }
+
+    private void ConvertFromGregorian(DateTime day)
     {
         if (converting)
         {
@@ -269,7 +281,6 @@ internal sealed class MainForm : Form
         }
 
         converting = true;
-        var day = gregorianPicker.Value.Date;
         if (day.Year is < HolidayCalendar.MinYear or > HolidayCalendar.MaxYear)
         {
             ShowOutOfRange(HolidayCalendar.MinYear, HolidayCalendar.MaxYear);
@@ -304,11 +315,7 @@ internal sealed class MainForm : Form
             var date = FillHebrewInputs(hebrewYearValue, months[hebrewMonth.SelectedIndex], hebrewDay.SelectedIndex + 1);
             // After sunset, the Hebrew date began on the evening of the Gregorian day before.
             var day = date.ToDateTime().AddDays(afterSunset.Checked ? -1 : 0);
-            if (day >= gregorianPicker.MinDate && day <= gregorianPicker.MaxDate)
-            {
-                gregorianPicker.Value = day;
-            }
-
+            ShowInPicker(day);
             ShowConverted(date, day);
         }
 
@@ -326,7 +333,7 @@ internal sealed class MainForm : Form
             months = HebrewDate.MonthsOf(hebrewYearValue);
             monthsYear = hebrewYearValue;
             hebrewMonth.Items.Clear();
-            hebrewMonth.Items.AddRange(months.Select(m => (object)(Localizer.Current == "he"
+            hebrewMonth.Items.AddRange(months.Select(m => (object)(InHebrew
                 ? HebrewDate.GetHebrewMonthName(hebrewYearValue, m)
                 : HebrewDate.GetMonthName(hebrewYearValue, m))).ToArray());
         }
@@ -422,7 +429,9 @@ internal sealed class MainForm : Form
         }
     }
 
-    private static string HolidayName(Holiday holiday) => Localizer.Current == "he" ? holiday.HebrewName : holiday.Name;
+    private static bool InHebrew => Localizer.Current == "he";
+
+    private static string HolidayName(Holiday holiday) => InHebrew ? holiday.HebrewName : holiday.Name;
 
     private static string LongDate(DateTime day) => day.ToString("D", Localizer.Culture);
 

@@ -132,6 +132,13 @@ public sealed class MainFormTests : IDisposable
     [Fact]
     public void YearsOutsideTheRangeNameTheRange()
     {
+        // 15 Nisan 5000 is in range, but before the picker's first year: it converts, and the
+        // picker keeps its date.
+        form.gregorianPicker.Value = new DateTime(2026, 4, 2);
+        form.hebrewYear.Text = "5000";
+        Assert.Equal(LongDate(new HebrewDate(5000, HebrewMonth.Nisan, 15).ToDateTime()), form.gregorianResult.Text);
+        Assert.Equal(new DateTime(2026, 4, 2), form.gregorianPicker.Value);
+
         form.hebrewYear.Text = "10000";
         Assert.Equal("Years 3762 to 9999 are supported.", form.hebrewResult.Text);
 
