@@ -141,6 +141,11 @@ internal sealed class MainForm : Form
             var box = categoryBoxes[i];
             box.Text = Localizer.Translate(key);
             box.Checked = (settings.Categories & category) != 0;
+            if (category == HolidayCategory.Modern)
+            {
+                tips.SetToolTip(box, Localizer.Translate("CatModernTip"));
+            }
+
             box.CheckedChanged += (_, _) =>
             {
                 settings.Categories = box.Checked ? settings.Categories | category : settings.Categories & ~category;
@@ -148,7 +153,6 @@ internal sealed class MainForm : Form
             };
         }
 
-        tips.SetToolTip(categoryBoxes[Array.FindIndex(CategoryChoices, c => c.Category == HolidayCategory.Modern)], Localizer.Translate("CatModernTip"));
         // Mono gives a list without a header strip no horizontal scroll bar, and the notes need one.
         holidayList.HeaderStyle = ColumnHeaderStyle.Nonclickable;
         tips.SetToolTip(holidayList, Localizer.Translate("ListTip"));
