@@ -21,8 +21,9 @@ internal sealed class MainForm : Form
     ];
 
     // Windows mirrors a right-to-left form by itself (RightToLeftLayout); Mono's layout ignores
-    // RightToLeft, so there the rows and the side column are turned by hand.
-    private static readonly bool MirrorByHand = Localizer.IsRightToLeft && Type.GetType("Mono.Runtime") != null;
+    // RightToLeft, so there the rows and the side column are turned by hand. Read each time: a
+    // language change within one run builds the next form in the new language.
+    private static bool MirrorByHand => Localizer.IsRightToLeft && Type.GetType("Mono.Runtime") != null;
 
     // Loaded once: every later change is made to this instance and saved from it.
     private readonly AppSettings settings = AppSettings.Load();

@@ -48,6 +48,15 @@ public sealed class MainFormTests : IDisposable
         Localizer.Save("he");
         using var hebrew = new MainForm();
         Assert.Equal(RightToLeft.Yes, hebrew.RightToLeft);
+        // Mono doesn't mirror a form by itself, so there each new form turns its side column by hand.
+        var mono = Type.GetType("Mono.Runtime") != null;
+        Assert.Equal(mono ? DockStyle.Right : DockStyle.Left, SideColumn(hebrew).Dock);
+
+        Localizer.Save("en");
+        using var english = new MainForm();
+        Assert.Equal(DockStyle.Left, SideColumn(english).Dock);
+
+        static Panel SideColumn(MainForm form) => form.Controls.OfType<Panel>().Single(p => p.Dock is DockStyle.Left or DockStyle.Right);
     }
 
     [Fact]
