@@ -234,9 +234,10 @@ public readonly struct HebrewDate : IEquatable<HebrewDate>, IComparable<HebrewDa
     /// the calendar order (Tishrei is 7).
     /// </summary>
     public int CompareTo(HebrewDate other) => HebrewMath.ToFixed(Year, (int)Month, Day).CompareTo(HebrewMath.ToFixed(other.Year, (int)other.Month, other.Day));
+    /// <summary>Any date follows null, as IComparable requires.</summary>
     int IComparable.CompareTo(object? obj) => obj is HebrewDate other
         ? CompareTo(other)
-        : throw new ArgumentException("Not a HebrewDate.", nameof(obj));
+        : obj is null ? 1 : throw new ArgumentException("Not a HebrewDate.", nameof(obj));
 
     public static bool operator ==(HebrewDate a, HebrewDate b) => a.Equals(b);
     public static bool operator !=(HebrewDate a, HebrewDate b) => !a.Equals(b);

@@ -38,6 +38,7 @@ public sealed class LibraryTests
         Assert.Equal(elul29, roshHashanah.AddDays(-1));
         Assert.Equal((new DateTime(2026, 9, 12) - new DateTime(2026, 4, 2)).Days, roshHashanah.DaysSince(passover));
         Assert.True(passover < roshHashanah && roshHashanah > passover && elul29 <= roshHashanah && roshHashanah >= elul29 && passover != roshHashanah);
+        Assert.True(((IComparable)passover).CompareTo(null) > 0 && ((IComparable)passover).CompareTo(roshHashanah) < 0);
     }
 
     [Fact]
