@@ -8,8 +8,7 @@ using Internal;
 public readonly struct HebrewDate : IEquatable<HebrewDate>, IComparable<HebrewDate>, IComparable
 {
     /// <summary>
-    /// The earliest Hebrew year accepted by the public constructor, CheckYear and FromDateTime;
-    /// HolidayCalendar repeats the same bounds as literals.
+    /// The earliest Hebrew year accepted by the public constructor, CheckYear and FromDateTime.
     /// </summary>
     public const int MinYear = 3762;
     public const int MaxYear = 9999;
@@ -33,7 +32,7 @@ public readonly struct HebrewDate : IEquatable<HebrewDate>, IComparable<HebrewDa
         CheckYear(year);
         // Adar II (13) exists only in a leap year; a common year ends at 12, so 13 is rejected
         // there.
-        if ((int)month is < 1 or > 13 || (month == HebrewMonth.AdarII && !HebrewMath.IsLeapYear(year)))
+        if (month is < HebrewMonth.Nisan or > HebrewMonth.AdarII || (month == HebrewMonth.AdarII && !HebrewMath.IsLeapYear(year)))
         {
             throw new ArgumentOutOfRangeException(nameof(month), month, $"{year} has no month {month}.");
         }
@@ -41,7 +40,7 @@ public readonly struct HebrewDate : IEquatable<HebrewDate>, IComparable<HebrewDa
         var length = HebrewMath.DaysInMonth(year, (int)month);
         // Month lengths vary by year (Cheshvan and Kislev can be 29 or 30), so the bound is
         // computed from the year rather than fixed.
-        if (day is < 1 || day > length)
+        if (day < 1 || day > length)
         {
             throw new ArgumentOutOfRangeException(nameof(day), day, $"{GetMonthName(year, month)} {year} has {length} days.");
         }

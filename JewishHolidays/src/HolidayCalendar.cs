@@ -31,9 +31,9 @@ public static class HolidayCalendar
     /// <summary>Every holiday of a Hebrew year, in date order.</summary>
     public static IReadOnlyList<Holiday> GetHolidaysForHebrewYear(int hebrewYear, HolidayOptions? options = null)
     {
-        if (hebrewYear is < 3762 or > 9999)
+        if (hebrewYear is < HebrewDate.MinYear or > HebrewDate.MaxYear)
         {
-            throw new ArgumentOutOfRangeException(nameof(hebrewYear), hebrewYear, $"Hebrew years {3762} to {9999} are supported.");
+            throw new ArgumentOutOfRangeException(nameof(hebrewYear), hebrewYear, $"Hebrew years {HebrewDate.MinYear} to {HebrewDate.MaxYear} are supported.");
         }
 
         return Sort(Generate(hebrewYear, options ?? HolidayOptions.Default));
@@ -52,8 +52,8 @@ public static class HolidayCalendar
         options ??= HolidayOptions.Default;
 
         // A holiday that touches the range counts.
-        var first = Math.Max(3762, HebrewYearOf(from));
-        var last = Math.Min(9999, HebrewYearOf(to));
+        var first = Math.Max(HebrewDate.MinYear, HebrewYearOf(from));
+        var last = Math.Min(HebrewDate.MaxYear, HebrewYearOf(to));
 
         var list = new List<Holiday>();
         for (var y = first; y <= last; y++)
@@ -93,7 +93,7 @@ public static class HolidayCalendar
         // One Hebrew year at a time until enough are collected; each year is sorted on its own,
         // and a later year's holidays all start after the earlier ones, so the whole list stays in
         // order.
-        for (var y = HebrewYearOf(from); y <= 9999 && list.Count < count; y++)
+        for (var y = HebrewYearOf(from); y <= HebrewDate.MaxYear && list.Count < count; y++)
         {
             list.AddRange(Sort(Generate(y, options).Where(h => h.End >= from.Date)));
         }
@@ -112,7 +112,7 @@ public static class HolidayCalendar
         options = WithAllCategories(options);
         // Searches at most 61 Hebrew years ahead; null when the holiday does not occur in that
         // span.
-        for (var y = HebrewYearOf(from); y <= 9999 && y <= HebrewYearOf(from) + 60; y++)
+        for (var y = HebrewYearOf(from); y <= HebrewDate.MaxYear && y <= HebrewYearOf(from) + 60; y++)
         {
             var h = Sort(Generate(y, options)).FirstOrDefault(h => h.Id == id && h.End >= from.Date);
             if (h is not null)
@@ -134,7 +134,7 @@ public static class HolidayCalendar
     };
 
     // A date outside the range is read as the nearest Hebrew year the range covers.
-    private static int HebrewYearOf(DateTime date) => date.Year < 2 ? 3762 : date.Year > MaxYear ? 9999 : HebrewDate.FromDateTime(date).Year;
+    private static int HebrewYearOf(DateTime date) => date.Year < MinYear ? HebrewDate.MinYear : date.Year > MaxYear ? HebrewDate.MaxYear : HebrewDate.FromDateTime(date).Year;
 
     private static void CheckYear(int year)
     {
@@ -178,7 +178,7 @@ public static class HolidayCalendar
     /// </summary>
     private static List<Holiday> Generate(int y, HolidayOptions o)
     {
-        if (y is < 3762 or > 9999)
+        if (y is < HebrewDate.MinYear or > HebrewDate.MaxYear)
         {
             return [];
         }
