@@ -279,8 +279,8 @@ public static class HolidayCalendar
         add(HolidayId.Shavuot, "Shavuot", "שבועות", "Feast of Weeks; the giving of the Torah", HolidayCategory.Major, sivan6, everyDay ? 2 : 1, true, everyDay ? [sivan6, sivan6.AddDays(1)] : [sivan6]);
 
         // ------------------------------------------------------------------ 17 Tammuz and Tisha B'Av
-        var asaraBTammuz = Tzom(HebrewMonth.Tammuz, 17, out var movedT);
-        add(HolidayId.ShivaAsarBTammuz, "Shiva Asar B'Tammuz", "שבעה עשר בתמוז", "Fast of the 17th of Tammuz, dawn to nightfall", HolidayCategory.Fast, asaraBTammuz, 1, false, null, movedT);
+        var shivaAsarBTammuz = Tzom(HebrewMonth.Tammuz, 17, out var movedT);
+        add(HolidayId.ShivaAsarBTammuz, "Shiva Asar B'Tammuz", "שבעה עשר בתמוז", "Fast of the 17th of Tammuz, dawn to nightfall", HolidayCategory.Fast, shivaAsarBTammuz, 1, false, null, movedT);
 
         var tishaBAv = Tzom(HebrewMonth.Av, 9, out var movedA);
         add(HolidayId.TishaBAv, "Tisha B'Av", "תשעה באב", "Ninth of Av; a 25-hour fast", HolidayCategory.Fast, tishaBAv, 1, true, null, movedA);
@@ -328,20 +328,20 @@ public static class HolidayCalendar
         {
             // Memorial Day is always the day before Independence Day, so only the latter is moved
             // and the former follows it.
-            var azmaut = D(y, HebrewMonth.Iyar, 5);
+            var atzmaut = D(y, HebrewMonth.Iyar, 5);
             var moved = true;
-            if (azmaut.DayOfWeek is DayOfWeek.Friday)
+            if (atzmaut.DayOfWeek is DayOfWeek.Friday)
             {
-                azmaut = azmaut.AddDays(-1);
+                atzmaut = atzmaut.AddDays(-1);
             }
-            else if (azmaut.DayOfWeek is DayOfWeek.Saturday)
+            else if (atzmaut.DayOfWeek is DayOfWeek.Saturday)
             {
-                azmaut = azmaut.AddDays(-2);
+                atzmaut = atzmaut.AddDays(-2);
             }
-            else if (azmaut.DayOfWeek is DayOfWeek.Monday && y >= 5764)
+            else if (atzmaut.DayOfWeek is DayOfWeek.Monday && y >= 5764)
             {
                 // From 5764 a Monday moves both a day later, so that Zikaron is not on a Sunday.
-                azmaut = azmaut.AddDays(1);
+                atzmaut = atzmaut.AddDays(1);
             }
             else
             {
@@ -349,8 +349,8 @@ public static class HolidayCalendar
             }
 
             // Both are marked moved together, because the day before moves whenever Atzmaut does.
-            add(HolidayId.YomHaZikaron, "Yom HaZikaron", "יום הזיכרון", "Memorial Day", HolidayCategory.Modern, azmaut.AddDays(-1), 1, true, null, moved);
-            add(HolidayId.YomHaAtzmaut, "Yom HaAtzmaut", "יום העצמאות", "Independence Day", HolidayCategory.Modern, azmaut, 1, true, null, moved);
+            add(HolidayId.YomHaZikaron, "Yom HaZikaron", "יום הזיכרון", "Memorial Day", HolidayCategory.Modern, atzmaut.AddDays(-1), 1, true, null, moved);
+            add(HolidayId.YomHaAtzmaut, "Yom HaAtzmaut", "יום העצמאות", "Independence Day", HolidayCategory.Modern, atzmaut, 1, true, null, moved);
         }
 
         // Yom Yerushalayim is not moved.
@@ -371,11 +371,11 @@ public static class HolidayCalendar
         for (var i = 1; i < months.Length; i++)
         {
             var month = months[i];
-            var first = months[i - 1];
+            var previous = months[i - 1];
             var start = D(y, month, 1);
             // A 30-day month before means two days of Rosh Chodesh: its 30th and the 1st of the
             // new month.
-            var thirty = HebrewDate.DaysInMonth(y, first) == 30;
+            var thirty = HebrewDate.DaysInMonth(y, previous) == 30;
 
             add(HolidayId.RoshChodesh, "Rosh Chodesh " + HebrewDate.GetMonthName(y, month), "ראש חודש " + HebrewDate.GetHebrewMonthName(y, month), "New month", HolidayCategory.RoshChodesh, thirty ? start.AddDays(-1) : start, thirty ? 2 : 1, true, null, false, month);
         }
