@@ -12,8 +12,7 @@ internal sealed class AppSettings
         "settings.txt");
 
     public bool Israel { get; set; }
-    public HolidayCategory Categories { get; set; } =
-        HolidayCategory.RoshChodesh | HolidayCategory.Major | HolidayCategory.Minor | HolidayCategory.Fast;
+    public HolidayCategory Categories { get; set; } = HolidayCategory.Default;
 
     public HolidayOptions ToOptions() => new()
     {
@@ -58,10 +57,7 @@ internal sealed class AppSettings
                             // Masking with the known flags drops any stored bits outside these
                             // five categories, so an edited or corrupted file can't enable values
                             // the enum doesn't define.
-                            settings.Categories = (HolidayCategory)(bits & ((int)(
-                                HolidayCategory.RoshChodesh | HolidayCategory.Major
-                                | HolidayCategory.Minor | HolidayCategory.Fast
-                                | HolidayCategory.Modern)));
+                            settings.Categories = (HolidayCategory)(bits & (int)HolidayCategory.All);
                         }
 
                         break;
